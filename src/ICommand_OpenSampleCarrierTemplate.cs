@@ -1,0 +1,14 @@
+using CMN_Command;
+using CTG_CarrierTubeAssign_EDC;
+using System;
+
+namespace CTG_Template_EDC
+{
+    public interface ICommand_OpenSampleCarrierTemplate : ICommand
+    {
+        string TemplateFilePath { get; set; }
+        ICarrierTubeAssignManage CarrierTubeAssignManage { get; set; }
+        Action<Exception> OpenedFromSampleCarrierTemplate { get; set; }
+        CheckTubeCountEventHandel CheckTubeCount { get; set; }
+    }
+}
