@@ -1,10 +1,6 @@
 using CMN_Command;
 using CMN_DataManage;
-using CMN_DataManage.Observer;
 using CMN_Patterns;
-using CMN_Patterns.Composite;
-using CMN_Patterns.Handler;
-using CMN_Patterns.Iterator;
 using CMN_Patterns.Observer;
 using CTG_AuditTrail_EDC;
 using CTG_CarrierTubeAssign_EDC;
@@ -24,7 +20,6 @@ using CTG_Gate_EDC;
 using CTG_PlotTubeGateRelation_EDC;
 using CTG_TubeGateVisible_EDC;
 using CommonDefinition;
-using CommonDefinition.MemCheck;
 
 using System;
 using System.Collections.Generic;

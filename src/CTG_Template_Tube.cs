@@ -1,10 +1,6 @@
 namespace CTG_Template_EDC
 {
     using CMN_DataManage;
-    using CMN_DataManage.Observer;
-    using CMN_Patterns.Composite;
-    using CMN_Patterns.Handler;
-    using CMN_Patterns.Iterator;
     using CMN_Patterns.Observer;
     using CommonDefinition;
     using CTG_Statistics_EDC;
