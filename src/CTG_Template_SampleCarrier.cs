@@ -104,7 +104,7 @@ namespace CTG_Template_EDC
                     foreach (var item in catList)
                     {
                         ICarrierTubeAssign ctTempCATA = CTG_CarrierTubeAssign_EDC_Factory.CreateCarrierTubeAssign();
-                        ctTempCATA.Tube = m_tubeManage.Find(item.TubeUID);
+                        ctTempCATA.Tube = m_templateTubeList.Find(tube => tube.UID == item.TubeUID);
                         ctTempCATA.SampleCarrier = m_templateSampleCarrier;
                         ctTempCATA.Well = m_templateSampleCarrier.FindWellByIndex(item.WellIndex);
 
