@@ -137,19 +137,23 @@ namespace CTG_CarrierTubeAssign_EDC
 
         public List<ITube> GetCarrierTubeListByCarrierID(ISampleCarrier sampleCarrier)
         {
-            return CopyDataList().FindAll(assign => assign.SampleCarrier.UID == sampleCarrier.UID).ConvertAll(assign => assign.Tube);
+            return GetCarrierAssignList(sampleCarrier).ConvertAll(assign => assign.Tube);
         }
 
         public void SerializeAsSampleCarrierTemplate(IFormatter formatter, Stream stream, ISampleCarrier sampleCarrier)
         {
-            List<CarrierTubeAssignInfo> listInfo = CopyDataList().FindAll(assign => assign.SampleCarrier.UID == sampleCarrier.UID)
-                .ConvertAll(assign => new CarrierTubeAssignInfo { TubeUID = assign.Tube.UID, WellIndex = assign.Well.Index });
+            List<CarrierTubeAssignInfo> listInfo = GetCarrierAssignList(sampleCarrier).ConvertAll(assign => new CarrierTubeAssignInfo { TubeUID = assign.Tube.UID, WellIndex = assign.Well.Index });
             formatter.Serialize(stream, listInfo);
         }
 
         public void DeserializeFromSampleCarrierTemplate(IFormatter formatter, Stream stream, List<CarrierTubeAssignInfo> listCarrierTubeAssignInfo)
         {
             listCarrierTubeAssignInfo.AddRange((List<CarrierTubeAssignInfo>)formatter.Deserialize(stream));
+        }
+
+        private List<ICarrierTubeAssign> GetCarrierAssignList(ISampleCarrier sampleCarrier)
+        {
+            return CopyDataList().FindAll(assign => assign.SampleCarrier.UID == sampleCarrier.UID);
         }
     }
 
