@@ -275,15 +275,21 @@ namespace CTG_Template_EDC
             {
                 case ((int)CTG_Template_Enum.PlotGate.Ver1):
                     Subject.AllowNotify = false;
-                    this.m_plotManage.Deserialize(formatter, stream);
-                    this.m_plotViewManage.Deserialize(formatter, stream);
-                    this.m_gateManage.Deserialize(formatter, stream);
-                    this.m_plotGateOwnerManage.Deserialize(formatter, stream);
-                    this.m_PlotTubeGateRelationManage.Deserialize(formatter, stream);
-                    this.m_TubeGateVisibleManage.Deserialize(formatter, stream);
-                    this.StatisticsPlotViewSettingManage.Deserialize(formatter, stream);
-                    m_layoutInfo = (LayoutManagerInfo)formatter.Deserialize(stream);
-                    Subject.AllowNotify = true;
+                    try
+                    {
+                        this.m_plotManage.Deserialize(formatter, stream);
+                        this.m_plotViewManage.Deserialize(formatter, stream);
+                        this.m_gateManage.Deserialize(formatter, stream);
+                        this.m_plotGateOwnerManage.Deserialize(formatter, stream);
+                        this.m_PlotTubeGateRelationManage.Deserialize(formatter, stream);
+                        this.m_TubeGateVisibleManage.Deserialize(formatter, stream);
+                        this.StatisticsPlotViewSettingManage.Deserialize(formatter, stream);
+                        m_layoutInfo = (LayoutManagerInfo)formatter.Deserialize(stream);
+                    }
+                    finally
+                    {
+                        Subject.AllowNotify = true;
+                    }
                     break;
 
                 default:

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
+using CMN_Patterns.Observer;
 using CommonDefinition;
 using CTG_Cytometer_RDC;
 using CTG_Gate_EDC;
@@ -218,6 +219,14 @@ namespace CTG_Template_EDC.Tests
 
             Assert.Equal(Enumerable.Repeat("CD4", 7), PlotGateNames(target));
             Assert.Equal(3, target.LayoutInfo.ColumnCount);
+
+            // A truncated template fails, and the managers notify their observers again.
+            using (MemoryStream stream = TemplateStream.Write(CreateFilledPlotGate("CD4").Serialize))
+            {
+                stream.SetLength(stream.Length / 2);
+                Assert.ThrowsAny<SerializationException>(() => target.Deserialize(new BinaryFormatter(), stream));
+            }
+            Assert.True(Subject.AllowNotify);
         }
 
         [Fact]
