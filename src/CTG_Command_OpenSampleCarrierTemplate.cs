@@ -87,7 +87,7 @@ namespace CTG_Template_EDC
             try
             {
                 stream = new FileStream(TemplateFilePath, FileMode.Open, FileAccess.Read);
-                IFormatter formatter = new BinaryFormatter();
+                IFormatter formatter = new BinaryFormatter { Binder = new CTG_Template_SerializationBinder() };
                 templateSampleCarrierTmp.Deserialize(formatter, stream);
             }
             catch (Exception ex)

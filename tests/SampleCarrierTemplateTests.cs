@@ -149,8 +149,9 @@ namespace CTG_Template_EDC.Tests
                 () => { },
                 () => File.Delete(m_templateFilePath),
                 () => File.WriteAllText(m_templateFilePath, "no template"),
+                () => File.WriteAllBytes(m_templateFilePath, TemplateStream.Write((formatter, stream) => formatter.Serialize(stream, new Version(1, 0))).ToArray()),
             };
-            Type[] exceptionTypes = { typeof(ArgumentOutOfRangeException), typeof(FileNotFoundException), typeof(SerializationException) };
+            Type[] exceptionTypes = { typeof(ArgumentOutOfRangeException), typeof(FileNotFoundException), typeof(SerializationException), typeof(SerializationException) };
 
             for (int i = 0; i < failures.Length; i++)
             {
