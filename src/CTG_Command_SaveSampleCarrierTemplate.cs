@@ -36,7 +36,7 @@ namespace CTG_Template_EDC
             IFormatter formatter = new BinaryFormatter();
             try
             {
-                stream = new FileStream(TemplateFilePath, FileMode.OpenOrCreate, FileAccess.Write);
+                stream = new FileStream(TemplateFilePath, FileMode.Create, FileAccess.Write);
                 ITemplateSampleCarrier templateSampleCarrier = CTG_Template_EDC_Factory.CreateTemplateSampleCarrier();
                 templateSampleCarrier.CarrierTubeAssignManage = CarrierTubeAssignManage;
                 templateSampleCarrier.Serialize(formatter, stream);
