@@ -16,7 +16,7 @@ namespace CTG_Template_EDC
         private string m_cytometerType = string.Empty;
         private ITemplateCytometerParameter m_cytometerParaTemplate = CTG_Template_EDC_Factory.CreateTemplateCytometerParameter();
         private ITemplatePlotGate m_collectPlotGateTemplate = CTG_Template_EDC_Factory.CreateTemplatePlotGate();
-        private ITemplatePlotGate m_analyzePlotGateTemlate = CTG_Template_EDC_Factory.CreateTemplatePlotGate();
+        private ITemplatePlotGate m_analyzePlotGateTemplate = CTG_Template_EDC_Factory.CreateTemplatePlotGate();
         private ITemplateCompensate m_TemplateCompensate = CTG_Template_EDC_Factory.CreatTemplateCompensate();
         private ITemplateTube m_collectTubeTemplate = CTG_Template_EDC_Factory.CreateTemplateTube();
         private ITemplateTube m_analyzeTubeTemplate = CTG_Template_EDC_Factory.CreateTemplateTube();
@@ -92,12 +92,12 @@ namespace CTG_Template_EDC
         {
             get
             {
-                return this.m_analyzePlotGateTemlate;
+                return this.m_analyzePlotGateTemplate;
             }
 
             set
             {
-                this.m_analyzePlotGateTemlate = value;
+                this.m_analyzePlotGateTemplate = value;
             }
         }
 
@@ -130,7 +130,7 @@ namespace CTG_Template_EDC
             this.m_analyzeTubeTemplate.Serialize(formatter, stream);
 
             this.m_collectPlotGateTemplate.Serialize(formatter, stream);
-            this.m_analyzePlotGateTemlate.Serialize(formatter, stream);
+            this.m_analyzePlotGateTemplate.Serialize(formatter, stream);
             this.m_TemplateCompensate.Serialize(formatter, stream);
         }
 
@@ -154,7 +154,7 @@ namespace CTG_Template_EDC
                     this.m_analyzeTubeTemplate.Deserialize(formatter, stream);
 
                     this.m_collectPlotGateTemplate.Deserialize(formatter, stream);
-                    this.m_analyzePlotGateTemlate.Deserialize(formatter, stream);
+                    this.m_analyzePlotGateTemplate.Deserialize(formatter, stream);
                     this.m_TemplateCompensate.Deserialize(formatter, stream);
                     break;
                 default:
