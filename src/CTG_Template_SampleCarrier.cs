@@ -103,12 +103,12 @@ namespace CTG_Template_EDC
 
                     foreach (var item in catList)
                     {
-                        ICarrierTubeAssign ctTempCATA = CTG_CarrierTubeAssign_EDC_Factory.CreateCarrierTubeAssign();
-                        ctTempCATA.Tube = m_templateTubeList.Find(tube => tube.UID == item.TubeUID);
-                        ctTempCATA.SampleCarrier = m_templateSampleCarrier;
-                        ctTempCATA.Well = m_templateSampleCarrier.FindWellByIndex(item.WellIndex);
+                        ICarrierTubeAssign templateAssign = CTG_CarrierTubeAssign_EDC_Factory.CreateCarrierTubeAssign();
+                        templateAssign.Tube = m_templateTubeList.Find(tube => tube.UID == item.TubeUID);
+                        templateAssign.SampleCarrier = m_templateSampleCarrier;
+                        templateAssign.Well = m_templateSampleCarrier.FindWellByIndex(item.WellIndex);
 
-                        m_templateAssignList.Add(ctTempCATA);
+                        m_templateAssignList.Add(templateAssign);
                     }
                     break;
                 default:
