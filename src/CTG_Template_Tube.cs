@@ -114,18 +114,16 @@ namespace CTG_Template_EDC
             formatter.Serialize(stream, i_version);
 
             // serialize all tube to stream
-            List<ITube> tubeToBeSerialized = m_tubeManage.CopyDataList();
+            List<ITube> tubesToBeSerialized = m_tubeManage.CopyDataList();
 
-            Int32 i_count = tubeToBeSerialized.Count;
+            Int32 i_count = tubesToBeSerialized.Count;
 
             // serialize tube count
             formatter.Serialize(stream, i_count);
 
             for (Int32 i = 0; i < i_count; i++)
             {
-                ITube tubeTobeSerialized = tubeToBeSerialized[i];
-
-                tubeTobeSerialized.Serialize_NoEventData(formatter, stream);
+                tubesToBeSerialized[i].Serialize_NoEventData(formatter, stream);
             }
 
             // serialize StatisticsTubeSetting
